@@ -45,8 +45,9 @@ public class ExcavatorControl : MonoBehaviour
 	void OnCollisionEnter (	Collision other)
 	{
 		if (other.gameObject.tag == "PickAble" && handObj.gameObject.tag == "Hand") {
-			
-
+			pickObject = other.gameObject;
+			PickObject ();
+			StartCoroutine (EnableCollider ());
 		}
 	}
 

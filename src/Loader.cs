@@ -18,6 +18,7 @@ public class Loader : MonoBehaviour
 	private float percentage;
 	public int maxparticles=1000;
 	public void UnloadLoader(){
+		StateBody = StateBody == 0 ? 1 : 0;
 	}
 	void Start(){
 		vec=new Vector3(0,0,0.4f);

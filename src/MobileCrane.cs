@@ -70,9 +70,9 @@ public class MobileCrane : MonoBehaviour
 		
 		// The int cast truncates the axis, so only a full deflection of 1 or -1 moves a part, and
 		// partial values do nothing.
-		StateBody = (int)ControlFreak2.CF2Input.GetAxis ("bodycontroll");
-		StateLBow = (int)ControlFreak2.CF2Input.GetAxis ("LBowRotation");
-		StateArm = (int)ControlFreak2.CF2Input.GetAxis ("ArmEx");
+		StateBody = (int)ControlFreak2.CF2Input.GetAxis (bodycontroll);
+		StateLBow = (int)ControlFreak2.CF2Input.GetAxis (LBowRotation);
+		StateArm = (int)ControlFreak2.CF2Input.GetAxis (ArmEx);
 
 		switch (StateBody) {
 
