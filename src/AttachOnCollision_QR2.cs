@@ -129,16 +129,16 @@ public class AttachOnCollision_QR2 : MonoBehaviour
             pick_collider.enabled = false;
             drop_collider.enabled = true;
             picked = other.gameObject;
-            // The load is reparented before the tween, so a local position of zero snaps it onto
-            // this object's origin.
-            picked.transform.parent = transform;
-            picked.transform.DOLocalMove(Vector3.zero, 0.25f);
             if (!newparent)
             {
                 // The load's original parent is remembered so Detach returns the load to it. When
                 // newparent is set, the parent assigned in the Inspector is used instead.
                 parent = other.transform.parent.gameObject;
             }
+            // The load is reparented before the tween, so a local position of zero snaps it onto
+            // this object's origin.
+            picked.transform.parent = transform;
+            picked.transform.DOLocalMove(Vector3.zero, 0.25f);
             if ((bool)picked.GetComponent<Rigidbody>())
             {
                 // The load's mass is kept so the Rigidbody added on drop gets the same mass.
