@@ -4,12 +4,15 @@ using Xunit;
 // The engine stand-in's scene is static, so tests run one at a time.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-/// <summary>Each test builds its scene as the editor would, in a clean engine.</summary>
+/// <summary>A clean scene with the level's GameManager and its two panels, hidden.</summary>
 public abstract class SceneTest
 {
 	protected SceneTest ()
 	{
 		Engine.Reset ();
+		var manager = Add<GameManager> ();
+		manager.levelCompletePanel = Obj (active: false);
+		manager.gameOverPanel = Obj (active: false);
 	}
 
 	protected static GameObject Obj (string tag = "Untagged", GameObject parent = null, bool active = true)
@@ -30,19 +33,19 @@ public abstract class SceneTest
 		return Obj ().transform;
 	}
 
-	/// <summary>A GameManager with its two panels, hidden.</summary>
-	protected static GameManager Manager ()
+	protected static bool LevelCompleted => GameManager.Instance.levelCompletePanel.activeSelf;
+
+	protected static bool GameIsOver => GameManager.Instance.gameOverPanel.activeSelf;
+
+	/// <summary>Delivers a contact to target's scripts, as the physics engine would.</summary>
+	protected static void Send (Component target, string message, object other)
 	{
-		var manager = Add<GameManager> ();
-		manager.levelCompletePanel = Obj (active: false);
-		manager.gameOverPanel = Obj (active: false);
-		return manager;
+		target.gameObject.SendMessage (message, other);
 	}
 
-	/// <summary>An Euler angle of 0..360 as -180..180.</summary>
-	protected static float Signed (float angle)
+	protected static void Enter (Component target, Component other)
 	{
-		return angle > 180 ? angle - 360 : angle;
+		Send (target, "OnTriggerEnter", other);
 	}
 
 	protected static void Near (Vector3 expected, Vector3 actual)

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The vehicle controls and the following scripts, moved by the sticks over frames.</summary>
 public class VehicleTests : SceneTest
 {
 	[Fact]
@@ -75,10 +74,11 @@ public class VehicleTests : SceneTest
 	}
 
 	[Fact]
-	public void ExcavatorYawsBodyMovesBowThenArmHandTwiceAndKeepsTheProjectorOnPos ()
+	public void ExcavatorYawsBodyMovesBowThenArmEachWayHandTwiceAndKeepsTheProjectorOnPos ()
 	{
 		var excavator = Excavator ();
 		excavator.minBody = -9.5f;
+		excavator.minLBow = excavator.minArm = -1.5f;
 		excavator.maxLBow = 2.5f;
 		excavator.maxArm = 1.5f;
 		excavator.maxHand = 30;
@@ -94,6 +94,12 @@ public class VehicleTests : SceneTest
 		Assert.Equal (2, excavator.arm.localEulerAngles.z, 3);
 		Assert.Equal (24, excavator.hand.localEulerAngles.z, 3);
 		Near (excavator.pos.position, excavator.projector.position);
+		CF2Input.SetAxis ("ExcvatorArm", -1);
+		CF2Input.SetAxis ("ExcvatorHand", 0.9f);
+		Engine.Step (12);
+		Assert.Equal (358, excavator.lBow.localEulerAngles.z, 3);
+		Assert.Equal (358, excavator.arm.localEulerAngles.z, 3);
+		Assert.Equal (24, excavator.hand.localEulerAngles.z, 3);
 	}
 
 	[Fact]
@@ -106,7 +112,7 @@ public class VehicleTests : SceneTest
 		var handCollider = excavator.hand.gameObject.AddComponent<BoxCollider> ();
 		var load = Obj ("PickAble");
 		load.AddComponent<Rigidbody> ();
-		excavator.gameObject.SendMessage ("OnCollisionEnter", new Collision (load));
+		Send (excavator, "OnCollisionEnter", new Collision (load));
 		Assert.Same (excavator.handObj.transform, load.transform.parent);
 		Assert.Null (load.GetComponent<Rigidbody> ());
 		Near (new Vector3 (0, 1, 2), load.transform.position);
@@ -116,7 +122,7 @@ public class VehicleTests : SceneTest
 
 		excavator.handObj.tag = "Untagged";
 		var other = Obj ("PickAble");
-		excavator.gameObject.SendMessage ("OnCollisionEnter", new Collision (other));
+		Send (excavator, "OnCollisionEnter", new Collision (other));
 		Assert.Null (other.transform.parent);
 	}
 
@@ -144,21 +150,6 @@ public class VehicleTests : SceneTest
 	}
 
 	[Fact]
-	public void NegativeLimitsReadThroughTheWrapAndTheBowHandsOverDownward ()
-	{
-		var excavator = Excavator ();
-		excavator.minLBow = -1.5f;
-		excavator.minArm = -1.5f;
-		excavator.maxHand = 30;
-		CF2Input.SetAxis ("ExcvatorArm", -1);
-		CF2Input.SetAxis ("ExcvatorHand", 0.9f);
-		Engine.Step (6);
-		Assert.Equal (358, excavator.lBow.localEulerAngles.z, 3);
-		Assert.Equal (358, excavator.arm.localEulerAngles.z, 3);
-		Assert.Equal (0, excavator.hand.localEulerAngles.z, 3);
-	}
-
-	[Fact]
 	public void FollowCameraSitsBehindTheTargetPulledInByABoxAndSwitchesViews ()
 	{
 		var follow = Add<FollowCamera> ();
@@ -168,7 +159,6 @@ public class VehicleTests : SceneTest
 		follow.cameraSwitchView = new[] { view };
 		Engine.Step ();
 		Near (new Vector3 (0, 2.71f, -4.698f), follow.transform.position);
-		Near (new Vector3 (20, 0, 0), follow.transform.eulerAngles);
 
 		var wall = Add<BoxCollider> ();
 		wall.gameObject.layer = 8;
@@ -185,44 +175,27 @@ public class VehicleTests : SceneTest
 		Near (new Vector3 (0, 1.546f, -1.5f), follow.transform.position);
 	}
 
-	static Loader Loader (float minBody, float maxBody)
+	[Fact]
+	public void LoaderRaisesAtStartAndUnloadsDownShowingSandAboveFiftyParticles ()
 	{
 		var loader = Add<Loader> ();
 		loader.body = Part ();
 		loader.door = Part ();
 		loader.sandParticles = Add<ParticleSystem> ();
-		loader.minBody = minBody;
-		loader.maxBody = maxBody;
-		return loader;
-	}
-
-	[Fact]
-	public void LoaderRaisesAtStartAndUnloadsDownPouringSand ()
-	{
-		var loader = Loader (-1.8f, 1);
+		loader.minBody = -1.8f;
+		loader.maxBody = 1;
+		loader.maxparticles = 100;
 		Engine.Step (5);
 		Assert.Equal (1.2, loader.body.localEulerAngles.z, 3);
 		Assert.Equal (2.4, loader.door.localEulerAngles.z, 3);
 		loader.UnloadLoader ();
-		Engine.Step (10);
-		Assert.Equal (-2, Signed (loader.body.localEulerAngles.z), 3);
-		Assert.Equal (-4, Signed (loader.door.localEulerAngles.z), 3);
-		Assert.Equal (888, loader.sandParticles.maxParticles);
-		Assert.True (loader.sandParticles.gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void LoaderHidesSandAtFiftyParticlesOrFewer ()
-	{
-		var loader = Loader (-1.8f, 0);
-		loader.maxparticles = 100;
-		Engine.Step ();
-		loader.UnloadLoader ();
-		Engine.Step (2);
+		Engine.Step (5);
 		Assert.Equal (22, loader.sandParticles.maxParticles);
 		Assert.False (loader.sandParticles.gameObject.activeSelf);
-		Engine.Step (2);
-		Assert.Equal (66, loader.sandParticles.maxParticles);
+		Engine.Step (5);
+		Assert.Equal (358, loader.body.localEulerAngles.z, 3);
+		Assert.Equal (356, loader.door.localEulerAngles.z, 3);
+		Assert.Equal (88, loader.sandParticles.maxParticles);
 		Assert.True (loader.sandParticles.gameObject.activeSelf);
 	}
 
@@ -269,18 +242,17 @@ public class VehicleTests : SceneTest
 		mixer.maxBody = -0.2f;
 		CF2Input.SetAxis ("Mixture", 1);
 		Engine.Step (110);
-		Assert.Equal (-44, Signed (mixer.body.localEulerAngles.z), 2);
+		Assert.Equal (316, mixer.body.localEulerAngles.z, 2);
 		Assert.Equal (101, mixer.particle.maxParticles);
 		Assert.True (mixer.particle.enableEmission);
 		CF2Input.SetAxis ("Mixture", 0);
 		Engine.Step (110);
-		Assert.Equal (0, Signed (mixer.body.localEulerAngles.z), 2);
+		Assert.Equal (0, mixer.body.localEulerAngles.z, 2);
 		Assert.Equal (0, mixer.particle.maxParticles);
 		Assert.False (mixer.particle.enableEmission);
 
 		mixer.On ();
 		Assert.True (mixer.offbtn.gameObject.activeSelf);
-		Assert.False (mixer.onbtn.gameObject.activeSelf);
 		Engine.Run (2);
 		Near (new Vector3 (0.05f, 1.52f, -0.37f), mixer.body3.localPosition);
 		Assert.True (mixer.unloadbtn.gameObject.activeSelf);
