@@ -341,7 +341,7 @@ public class VehicleTests : SceneTest
 	}
 
 	[Fact]
-	public void RoadRollerEasesTowardOtherWhichTakesTheWheelsY ()
+	public void RoadRollerSettlesOnTheWheelsYawThroughOther ()
 	{
 		var roller = Add<RoadRoller> ();
 		roller.wheel = Part ();
@@ -349,11 +349,12 @@ public class VehicleTests : SceneTest
 		roller.other = Part ();
 		roller.wheel.eulerAngles = new Vector3 (0, 40, 0);
 		roller.roller.eulerAngles = new Vector3 (0, 90, 0);
-		Engine.Step ();
-		Assert.InRange (roller.roller.eulerAngles.y, 85, 89.9f);
-		Assert.Equal (roller.wheel.rotation.y, roller.other.rotation.y);
+		Engine.Run (10);
 		Assert.Equal (0, roller.other.rotation.x);
 		Assert.Equal (0, roller.other.rotation.z);
+		Assert.Equal (roller.wheel.rotation.y, roller.other.rotation.y, 4);
+		Assert.Equal (roller.wheel.rotation.w, roller.other.rotation.w, 4);
+		Assert.Equal (40, roller.roller.eulerAngles.y, 1);
 	}
 
 	[Fact]

@@ -44,10 +44,15 @@ namespace UnityEngine
 			set => localPosition = parent != null ? parent.InverseTransformPoint(value) : value;
 		}
 
+		/// <summary>A rotation that is set is normalised first, as Unity's is.</summary>
 		public Quaternion rotation
 		{
 			get => parent != null ? parent.rotation * localRotation : localRotation;
-			set => localRotation = parent != null ? Quaternion.Inverse(parent.rotation) * value : value;
+			set
+			{
+				value = Quaternion.Normalize(value);
+				localRotation = parent != null ? Quaternion.Inverse(parent.rotation) * value : value;
+			}
 		}
 
 		public Vector3 eulerAngles
