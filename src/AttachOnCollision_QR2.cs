@@ -42,7 +42,7 @@ public class AttachOnCollision_QR2 : MonoBehaviour
     public UnityEvent onAttach;
     public UnityEvent onDetach;
     float ropemass;
-    string layer;
+    int layer;
     // Use this for initialization
     void Start()
     {
@@ -83,6 +83,10 @@ public class AttachOnCollision_QR2 : MonoBehaviour
             ropend.GetComponent<Rigidbody>().mass = ropemass;
         }
         picked.GetComponent<BoxCollider>().isTrigger = false;
+        if (change_layer)
+        {
+            picked.layer = layer;
+        }
         lastobject = picked;
         picked = null;
 
@@ -187,15 +191,15 @@ public class AttachOnCollision_QR2 : MonoBehaviour
 
             if (change_layer == true)
             {
-                layer = LayerMask.LayerToName(other.gameObject.layer);
+                layer = other.gameObject.layer;
                 other.gameObject.layer = this.gameObject.layer;
             }
         }
         else if (other.CompareTag(droptag) && Picked == true)
         {
             
-            pick_collider.enabled = false;
-            drop_collider.enabled = true;
+            pick_collider.enabled = true;
+            drop_collider.enabled = false;
             // The drop target is hidden so it can receive only one load.
             other.gameObject.SetActive(false);
             Detach(other.transform);

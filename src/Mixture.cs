@@ -20,6 +20,7 @@ public class Mixture : MonoBehaviour
 	[Header("Mixture Controlls")]
 	public float speed=10.0f;
 	private bool moveRight=false;
+	private bool unloading=false;
 	void Start ()
 	{
 		// The body tilts 0.4 degrees per physics step about local z.
@@ -38,7 +39,7 @@ public class Mixture : MonoBehaviour
 	{
 		// The axis is truncated to an int, so only full deflection (±1) selects case 1. Partial
 		// input counts as 0.
-		StateBody=(int)ControlFreak2.CF2Input.GetAxis("Mixture");
+		StateBody=unloading?1:(int)ControlFreak2.CF2Input.GetAxis("Mixture");
 		switch(StateBody){
 		// Tilts up toward maxBody with emission off, and maxParticles drains by one per step down
 		// to 0.
@@ -84,6 +85,7 @@ public class Mixture : MonoBehaviour
 		// Stops mixing immediately, without waiting for the tweens.
 		on=false;
 		StateBody=0;
+		unloading=false;
 		body3.transform.DOLocalRotate(new Vector3(0f,90f,90f),1,RotateMode.Fast).SetEase(Ease.Unset);
 		body3.transform.DOLocalMove(new Vector3(0.05f,0.8f,-1.2f),1,false);
 		onbtn.gameObject.SetActive(true);
@@ -96,5 +98,6 @@ public class Mixture : MonoBehaviour
 		}else{
 		StateBody=0;
 		}
+		unloading=StateBody==1;
 	}
 }

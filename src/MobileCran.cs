@@ -32,7 +32,7 @@ public class MobileCran : MonoBehaviour
 	private float angle;
 	private float yAxis;
 	private Vector3 rodsize;
-	private GameObject controls;
+	public GameObject controls;
 
 	public string bodycontroll;
 	public string RopeTrollycontroll;

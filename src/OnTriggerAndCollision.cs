@@ -37,10 +37,10 @@ public class OnTriggerAndCollision : MonoBehaviour {
 						On_Trigger.Invoke ();
 					}
 				}
-			}
-			if (!useTag) {
-				
-				On_Trigger.Invoke ();
+				if (!useTag) {
+					
+					On_Trigger.Invoke ();
+				}
 			}
 		}
 	}

@@ -74,11 +74,11 @@ public class Petrol : MonoBehaviour
 
 
 	/// <summary>
-	/// Reschedules itself every 0.25 s, adding one to the count shown each tick.
+	/// Reschedules itself every 0.25 s, counting the ticks and showing the time they add up to.
 	/// </summary>
 	public void TimeFormat(){
 		timer++;
-		System.TimeSpan t = System.TimeSpan.FromSeconds(timer);
+		System.TimeSpan t = System.TimeSpan.FromSeconds(timer*0.25f);
 		time.text = string.Format("{0:D2}:{1:D2}:{2:D2}", t.Hours, t.Minutes, t.Seconds);
 
 		Invoke ("TimeFormat", 0.25f);

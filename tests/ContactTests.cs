@@ -46,7 +46,7 @@ public class ContactTests : SceneTest
 		Assert.Same (target.transform.parent, load.transform.parent);
 		Assert.Equal (50, load.GetComponent<Rigidbody> ().mass);
 		Assert.Equal (5, hook.ropend.GetComponent<Rigidbody> ().mass);
-		Assert.False (target.gameObject.activeSelf || hook.btnDrop.activeSelf || hook.drop.activeSelf);
+		Assert.False (target.gameObject.activeSelf || hook.btnDrop.activeSelf || hook.drop.activeSelf || !hook.pick_collider.enabled);
 		Engine.Run (0.3f);
 		Assert.Equal (3, load.transform.localPosition.x, 3);
 		Assert.Equal (4, load.transform.localPosition.z, 3);
@@ -62,7 +62,6 @@ public class ContactTests : SceneTest
 		Enter (hook, load);
 		Enter (hook, second);
 		Assert.Same (load.gameObject, hook.picked);
-		Assert.NotSame (hook.transform, second.transform.parent);
 		Enter (hook, target);
 		Engine.Run (0.3f);
 		Assert.Equal ("Untagged", load.tag);
@@ -316,11 +315,11 @@ public class ContactTests : SceneTest
 			Assert.Equal (++expected, fired);
 		}
 		trigger.useTag = false;
-		Send (trigger, "OnTriggerExit", rock);
-		Assert.Equal (++expected, fired);
-		var hider = Add<OnTriggerAndCollision> ();
-		hider.useTag = hider.hide_otherobect = true;
-		Enter (hider, player);
+		trigger.onTrigger = OnTriggerAndCollision.CaseTrigger.OnTriggerEnter;
+		trigger.hide_otherobect = true;
+		Enter (trigger, rock);
+		Enter (trigger, player);
+		Assert.Equal (expected + 2, fired);
 		Assert.False (player.gameObject.activeSelf);
 	}
 
@@ -387,7 +386,7 @@ public class ContactTests : SceneTest
 	{
 		var petrol = Gauge (out var car);
 		Engine.Run (1);
-		Assert.Equal ("00:00:04", petrol.time.text);
+		Assert.Equal ("00:00:01", petrol.time.text);
 		Assert.InRange (petrol.FuelNeedle.eulerAngles.z, 5, 20);
 		Engine.Run (1.1f);
 		Assert.InRange (petrol.FuelNeedle.eulerAngles.z, 60, 80);

@@ -255,14 +255,16 @@ public class VehicleTests : SceneTest
 		Assert.True (mixer.offbtn.gameObject.activeSelf);
 		Engine.Run (2);
 		Near (new Vector3 (0.05f, 1.52f, -0.37f), mixer.body3.localPosition);
-		Assert.True (mixer.unloadbtn.gameObject.activeSelf);
+		mixer.Unload ();
+		Engine.Step ();
+		Assert.True (mixer.unloadbtn.gameObject.activeSelf && mixer.particle.enableEmission);
 		float spun = mixer.body2.localEulerAngles.x;
 		Assert.InRange (spun, 9, 11);
 		mixer.off ();
 		Engine.Step (10);
 		Assert.Equal (spun, mixer.body2.localEulerAngles.x);
 		Assert.True (mixer.onbtn.gameObject.activeSelf);
-		Assert.False (mixer.unloadbtn.gameObject.activeSelf);
+		Assert.False (mixer.unloadbtn.gameObject.activeSelf || mixer.particle.enableEmission);
 	}
 
 	[Fact]
@@ -271,7 +273,8 @@ public class VehicleTests : SceneTest
 		var crane = Add<MobileCran> ();
 		crane.body = Part ();
 		crane.cranRod = Obj ();
-		crane.rope = Obj ();
+		crane.rope = Obj (active: false);
+		crane.controls = Obj ();
 		crane.position = Part ();
 		crane.position.position = new Vector3 (1, 2, 3);
 		crane.bodycontroll = "CranBody";
@@ -284,6 +287,7 @@ public class VehicleTests : SceneTest
 		Assert.Equal (1.2, crane.body.localEulerAngles.y, 3);
 		Assert.Equal (1.12, crane.cranRod.transform.localScale.y, 3);
 		Near (new Vector3 (1, 2, 3), crane.rope.transform.position);
+		Assert.True (crane.rope.activeSelf);
 	}
 
 	[Fact]

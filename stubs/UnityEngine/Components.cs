@@ -126,17 +126,6 @@ namespace UnityEngine
 		public int value;
 
 		public static implicit operator LayerMask(int value) => new LayerMask { value = value };
-
-		/// <summary>Unity's built-in layer names; user layers have none here.</summary>
-		public static string LayerToName(int layer) => layer switch
-		{
-			0 => "Default",
-			1 => "TransparentFX",
-			2 => "Ignore Raycast",
-			4 => "Water",
-			5 => "UI",
-			_ => "",
-		};
 	}
 
 	public struct RaycastHit
