@@ -49,12 +49,12 @@ public class AttachOnCollision_QR2 : MonoBehaviour
        
         Picked = false;
         GM = FindObjectOfType<GameManager>();
-        if ((bool)btnDrop)
+        if (btnDrop)
         {
             btnDrop.GetComponent<Button>().onClick.RemoveAllListeners();
         }
 
-        if ((bool)ropend)
+        if (ropend)
         {
             // Cached so Detach can restore the rope end's mass after a pickup has set it to the
             // load's mass.
@@ -68,7 +68,7 @@ public class AttachOnCollision_QR2 : MonoBehaviour
         picked.transform.SetParent(parent.transform);
         picked.transform.DOLocalMoveX(other.localPosition.x, 0.25f);
         picked.transform.DOLocalMoveZ(other.localPosition.z, 0.25f);
-        if ((bool)GetComponent<Rigidbody>() && add_rigidbody)
+        if (GetComponent<Rigidbody>() && add_rigidbody)
         {
             picked.AddComponent<Rigidbody>();
             picked.GetComponent<Rigidbody>().mass = mass;
@@ -90,12 +90,12 @@ public class AttachOnCollision_QR2 : MonoBehaviour
         lastobject = picked;
         picked = null;
 
-        if ((bool)ropend)
+        if (ropend)
         {
             ropend.GetComponent<Rigidbody>().mass = ropemass;
         }
 
-        if ((bool)btnDrop)
+        if (btnDrop)
         {
             btnDrop.SetActive(false);
         }
@@ -104,7 +104,7 @@ public class AttachOnCollision_QR2 : MonoBehaviour
         // The tag is restored after 0.25 s, the length of the drop tween. Until then the load
         // keeps newtag, so it cannot retrigger a pickup while it is still sliding.
         Invoke("EnableBoxCollider", 0.25f);
-        if ((bool)(drop))
+        if (drop)
         {
             drop.SetActive(false);
 
@@ -143,12 +143,12 @@ public class AttachOnCollision_QR2 : MonoBehaviour
             // this object's origin.
             picked.transform.parent = transform;
             picked.transform.DOLocalMove(Vector3.zero, 0.25f);
-            if ((bool)picked.GetComponent<Rigidbody>())
+            if (picked.GetComponent<Rigidbody>())
             {
                 // The load's mass is kept so the Rigidbody added on drop gets the same mass.
                 // Meanwhile the rope end carries that mass.
                 mass = picked.GetComponent<Rigidbody>().mass;
-                if ((bool)(ropend))
+                if (ropend)
                 {
                     ropend.GetComponent<Rigidbody>().mass = mass;
                 }
@@ -175,16 +175,16 @@ public class AttachOnCollision_QR2 : MonoBehaviour
 
 
             Picked = true;
-            if ((bool)btnDrop)
+            if (btnDrop)
             {
                 btnDrop.SetActive(true);
             }
             picked.tag = newtag;
-            if ((bool)arrow)
+            if (arrow)
             {
                 arrow.SetActive(false);
             }
-            if ((bool)(drop))
+            if (drop)
             {
                 drop.SetActive(true);
             }
@@ -210,7 +210,7 @@ public class AttachOnCollision_QR2 : MonoBehaviour
     {
         yield return new WaitForSeconds(2f);
         Picked = false;
-        if ((bool)placeBase.GetComponent<Rigidbody>())
+        if (placeBase.GetComponent<Rigidbody>())
         {
             Destroy(placeBase.GetComponent<Rigidbody>());
         }
