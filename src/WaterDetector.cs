@@ -6,11 +6,11 @@ public class WaterDetector : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 		if (other.CompareTag ("Player") || other.CompareTag ("Moblie Crane")||other.CompareTag ("Loader")||other.CompareTag ("Truck")) {
 			// Each entering vehicle collider starts its own 2 s delay before game over.
-			StartCoroutine (MekeGameOver ());
+			StartCoroutine (MakeGameOver ());
 		}
 	}
 
-	IEnumerator MekeGameOver(){
+	IEnumerator MakeGameOver(){
 		yield return new WaitForSeconds (2);
 		GameManager.Instance.GameOver ();
 	}
