@@ -5,18 +5,18 @@ public class RoadRoller : MonoBehaviour {
 	public Transform wheel;
 	public Transform roller;
 	public Transform other;
-	Quaternion vec;
+	Quaternion rotation;
 	void FixedUpdate(){
-		vec = roller.rotation;
-		vec.z = wheel.rotation.z;
-		vec.y = wheel.rotation.y;
+		rotation = roller.rotation;
+		rotation.z = wheel.rotation.z;
+		rotation.y = wheel.rotation.y;
 		roller.rotation = Quaternion.Lerp(roller.rotation,other.rotation,Time.fixedDeltaTime);
 		// Copies wheel's quaternion y into other with x and z zeroed. These are raw components,
 		// not angles.
-		vec = other.rotation;
-		vec.x= 0;
-		vec.z = 0;
-		vec.y = wheel.rotation.y;
-		other.rotation = vec;
+		rotation = other.rotation;
+		rotation.x= 0;
+		rotation.z = 0;
+		rotation.y = wheel.rotation.y;
+		other.rotation = rotation;
 	}
 }
