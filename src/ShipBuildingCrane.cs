@@ -41,11 +41,11 @@ public class ShipBuildingCrane : MonoBehaviour {
 		// Direction follows the camera's forward and right, so the same input moves differently as
 		// the camera turns. Clamp keeps the result in bounds.
 		direction = body1.TransformVector (cam.forward);
-		body1.localPosition = Clamp (body1.localPosition + direction * body1_input * speed * Time.fixedDeltaTime, body1_min, body1_max); ;
+		body1.localPosition = Clamp (body1.localPosition + direction * body1_input * speed * Time.fixedDeltaTime, body1_min, body1_max);
 		direction = body2.TransformVector (cam.right);
-		body2.localPosition = Clamp (body2.localPosition + direction* body2_input * speed* Time.fixedDeltaTime , body2_min, body2_max); ;
+		body2.localPosition = Clamp (body2.localPosition + direction* body2_input * speed* Time.fixedDeltaTime , body2_min, body2_max);
 		// Rope length changes as scale along rope_direction.
-		rope.localScale = Clamp (rope.localScale + rope_direction * rope_input * speed * Time.fixedDeltaTime , rope_min, rope_max); ;
+		rope.localScale = Clamp (rope.localScale + rope_direction * rope_input * speed * Time.fixedDeltaTime , rope_min, rope_max);
 		follower.position = followpoint.position;
 	}
 	/// <summary>
